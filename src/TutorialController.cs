@@ -64,7 +64,7 @@ public class TutorialController : MonoBehaviour
     /// </summary>
     public void preSet() {
 
-        Transform en = gameObject.GetComponent<Transform>();
+        Transform en = EN.GetComponent<Transform>();
         Transform mc = MC.GetComponent<Transform>();
         pos= new Vector2(mc.position.x + 1.0f, -0.69f);
 
