@@ -165,8 +165,8 @@ public class PlayerController : MonoBehaviour
 
 		hit = false;
 
-		// hp starts at 1, the lowest value HpControl allows.
-		hp = 1;
+		// hp starts at the value stored at the checkpoint: 1 on a new stage, the stored hp on a retry.
+		hp = StartController.hp;
 		HpControl();
 
 		//向きは右

@@ -8,12 +8,14 @@ using UnityEngine.UI;
 public static class Play
 {
     static StringWriter output;
+    static int mark;
 
     public static void Load(string scene)
     {
         Scenes.Register();
         Application.quitRequested = false;
         output = new StringWriter();
+        mark = 0;
         Console.SetOut(output);
         Engine.Load(scene);
     }
@@ -37,8 +39,8 @@ public static class Play
     /// <summary>What was printed since the last call.</summary>
     public static string Printed()
     {
-        var text = output.ToString();
-        output.GetStringBuilder().Clear();
+        var text = output.ToString().Substring(mark);
+        mark += text.Length;
         return text;
     }
 
