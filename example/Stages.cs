@@ -121,11 +121,11 @@ public static partial class Scenes
         return boss;
     }
 
-    static BulletController Bullet(Course c, string name, float x, float y)
+    static BulletController Bullet(Course c, string name, float x, float y, float w = 0.6f, float h = 0.6f)
     {
         var bullet = Obj(name, x, y, false);
         bullet.AddComponent<Animator>();
-        Box(bullet, 0.6f, 0.6f, true);
+        Box(bullet, w, h, true);
         var bc = bullet.AddComponent<BulletController>();
         bc.PL = c.player;
         bc.SM = c.sm;
@@ -204,7 +204,8 @@ public static partial class Scenes
         lb.SM = c.sm;
         lb.BossWall = c.pc.LasBW;
         (lb.hptext, lb.UIM) = BossGauge("Pudding queen");
-        lb.Bullet = Bullet(c, "caramel shot", 378, -2).gameObject;
+        // The shot sweeps the arena in its animation; here its box spans the arena at once.
+        lb.Bullet = Bullet(c, "caramel shot", 378, -2, 14, 1).gameObject;
         lb.water = new GameObject[3];
         for (int i = 0; i < 3; i++) (lb.water[i] = Obj("syrup wave", 373 + 5 * i, -1.5f)).AddComponent<Animator>();
         lb.Flag = Flag(384);

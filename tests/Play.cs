@@ -14,6 +14,7 @@ public static class Play
     {
         Scenes.Register();
         Application.quitRequested = false;
+        UnityEngine.Random.InitState(0);
         output = new StringWriter();
         mark = 0;
         Console.SetOut(output);

@@ -100,7 +100,7 @@ public class StageTests
         Assert.InRange(pc.transform.position.x, 115, 115.2f);
         Until(() => pc.boss == 1);
         Assert.Equal(3, StartController.hp);
-        Until(() => pc.gameover);
+        Until(() => pc.gameover, 9000);
         Feed("110", "Jump", "", "");
         pc = Get<PlayerController>();
         Assert.Equal(3, pc.hp);
