@@ -190,7 +190,7 @@ public static partial class Scenes
         mb.bullet = new GameObject[16];
         for (int i = 0; i < 16; i++) mb.bullet[i] = Bullet(c, "candy shot", i < 8 ? 213 + i : 213.5f + i, -1.25f).gameObject;
         mb.step = new GameObject[3];
-        for (int i = 0; i < 3; i++) Box(mb.step[i] = Obj("step", 229 + 3 * i, -1 + i, false, "Ground", GroundLayer), 2, 0.5f);
+        for (int i = 0; i < 3; i++) Box(mb.step[i] = Obj("step", 229 + 3 * i, 0.5f + i, false, "Ground", GroundLayer), 2, 0.5f);
         mb.aim = Obj("aimed shot", 226.5f, 4, false);
         Body(mb.aim, 4 * 3.3f * 3.3f / 9.81f);
         Box(mb.aim, 0.5f, 0.5f);
