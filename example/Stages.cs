@@ -132,6 +132,17 @@ public static partial class Scenes
         return bc;
     }
 
+    /// <summary>A mid boss's melee hitbox, moving with the boss and hidden until it swings.</summary>
+    static GameObject Melee(Course c, GameObject boss, string name, float dx, float w)
+    {
+        var melee = Child(boss, name, dx, 0, false);
+        Box(melee, w, 1.5f, true);
+        var mac = melee.AddComponent<MidAttackControler>();
+        mac.PL = c.player;
+        mac.SM = c.sm;
+        return melee;
+    }
+
     /// <summary>The goal of stages 2 and 3: held high until the last boss releases it, then it falls.</summary>
     static GameObject Flag(float x)
     {
@@ -154,11 +165,7 @@ public static partial class Scenes
         mb.attack = c.attack;
         mb.BossWall = c.pc.MidBW;
         (mb.hptext, mb.UIM) = BossGauge("Meat master");
-        mb.MidAttack = Child(mb.gameObject, "meat swing", -1.8f, 0, false);
-        Box(mb.MidAttack, 1.5f, 1.5f, true);
-        var swing = mb.MidAttack.AddComponent<MidAttackControler>();
-        swing.PL = c.player;
-        swing.SM = c.sm;
+        mb.MidAttack = Melee(c, mb.gameObject, "meat swing", -1.8f, 1.5f);
         mb.Niku = Obj("thrown meat", active: false);
         Body(mb.Niku, 2);
         Box(mb.Niku, 0.8f, 0.8f);
@@ -225,11 +232,7 @@ public static partial class Scenes
         (mb.hptext, mb.UIM) = BossGauge("Candy golem");
         Box(Obj("arena left", 193.5f, 0, tag: "left"), 1, 10, true);
         Box(Obj("arena right", 206.5f, 0, tag: "right"), 1, 10, true);
-        mb.Combat = Child(mb.gameObject, "golem punch", 0, 0, false);
-        Box(mb.Combat, 3.5f, 1.5f, true);
-        var combat = mb.Combat.AddComponent<MidAttackControler>();
-        combat.PL = c.player;
-        combat.SM = c.sm;
+        mb.Combat = Melee(c, mb.gameObject, "golem punch", 0, 3.5f);
         mb.Wave = Obj("shock wave", 0, -1.25f, false);
         mb.Wave.AddComponent<Animator>();
         Body(mb.Wave, 0);

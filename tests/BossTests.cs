@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -42,6 +43,14 @@ public class BossTests
         return pc;
     }
 
+    static void FlagFalls()
+    {
+        var flag = Obj("Goal flag").transform;
+        float y = flag.position.y;
+        Feed("10");
+        Assert.True(flag.position.y < y);
+    }
+
     [Fact]
     public void MeatMasterEndsGivingTheScrollBack()
     {
@@ -69,11 +78,8 @@ public class BossTests
     [Fact]
     public void PuddingQueenDropsTheFlag()
     {
-        var pc = Fight("Stage1-2", "Pudding queen", false);
-        var flag = Obj("Goal flag").transform;
-        float y = flag.position.y;
-        Feed("10");
-        Assert.True(flag.position.y < y);
+        Fight("Stage1-2", "Pudding queen", false);
+        FlagFalls();
     }
 
     [Fact]
@@ -88,9 +94,26 @@ public class BossTests
     public void LayerCakeDropsTheFlag()
     {
         Fight("Stage1-3", "Layer cake", false, false);
-        var flag = Obj("Goal flag").transform;
-        float y = flag.position.y;
-        Feed("10");
-        Assert.True(flag.position.y < y);
+        FlagFalls();
+    }
+
+    [Fact]
+    public void CakesTakingTheLayerCakesLastHitEndTheFight()
+    {
+        StartController.levle = 0;
+        StartController.boss = 3;
+        Load("Stage1-3");
+        var pc = Get<PlayerController>();
+        var lb = Get<LasBossController3>();
+        Until(() => pc.boss == 3);
+        Until(() => !lb.gameObject.activeSelf);
+        lb.mbhp = 1;
+        var cake = Engine.objects.First(o => o.name == "cake piece" && o.activeSelf).transform;
+        var toward = cake.position.x < pc.transform.position.x ? "left" : "right";
+        Feed(toward, toward + " Fire1");
+        Until(() => !Engine.objects.Contains(lb.gameObject), 60);
+        Assert.False(lb.gameObject.activeSelf);
+        Assert.Equal(0, Gauge("Layer cake hp"));
+        FlagFalls();
     }
 }
