@@ -47,7 +47,7 @@ public class StageTests
     }
 
     [Fact]
-    public void HazardsHurtStompHealAndFall()
+    public void HazardsHurtStompHealAndTheWallBlocksLeft()
     {
         var pc = Start("Stage1-1");
         var ako = pc.transform;
@@ -79,6 +79,14 @@ public class StageTests
         Feed("Fire1");
         Until(() => !Engine.objects.Any(o => o.name == "Sweets" && o.transform.position.x == 95), 30);
         Assert.Equal(2, pc.hp);
+
+        var body = pc.GetComponent<Rigidbody2D>();
+        Until(() => ako.position.x > 101);
+        Feed("left", "");
+        Assert.Equal(4, body.velocity.x);
+        Until(() => ako.position.x > 111);
+        Feed("left", "");
+        Assert.Equal(0, body.velocity.x);
     }
 
     [Fact]
