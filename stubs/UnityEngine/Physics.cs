@@ -40,7 +40,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject { get; internal set; }
-        public Collider2D collider { get; internal set; }
     }
 
     public static class Physics2D
@@ -117,7 +116,7 @@ namespace UnityEngine
         }
 
         static void Deliver(GameObject target, BoxCollider2D other, string message) =>
-            Engine.SendAll(target, message, message == "OnCollisionEnter2D" ? new Collision2D { gameObject = other.gameObject, collider = other } : other);
+            Engine.SendAll(target, message, message == "OnCollisionEnter2D" ? new Collision2D { gameObject = other.gameObject } : other);
 
         /// <summary>A body moves in x and y only.</summary>
         static void Move(Rigidbody2D body, Vector2 to) => body.transform.position = new Vector3(to.x, to.y, body.transform.position.z);
