@@ -75,7 +75,8 @@ namespace UnityEngine
         internal static void Step()
         {
             var boxes = Boxes();
-            var solids = boxes.Where(b => !b.isTrigger && b.GetComponent<Rigidbody2D>() == null).ToList();
+            var moving = boxes.Where(b => b.GetComponent<Rigidbody2D>() != null).ToHashSet();
+            var solids = boxes.Where(b => !b.isTrigger && !moving.Contains(b)).ToList();
             foreach (var body in Engine.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r != null))
             {
                 if (!body.isKinematic) body.velocity = body.velocity + new Vector2(0, -gravity * body.gravityScale * Time.deltaTime) + body.force * Time.deltaTime;
@@ -92,7 +93,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
                     var (a, b) = (boxes[i], boxes[j]);
-                    if (a.gameObject == b.gameObject || (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null)) continue;
+                    if (a.gameObject == b.gameObject || (!moving.Contains(a) && !moving.Contains(b))) continue;
                     var (ax0, ay0, ax1, ay1) = a.Bounds();
                     var (bx0, by0, bx1, by1) = b.Bounds();
                     if (Math.Min(ax1, bx1) - Math.Max(ax0, bx0) > -touch && Math.Min(ay1, by1) - Math.Max(ay0, by0) > -touch) now.Add((a, b));
