@@ -41,7 +41,7 @@ public static partial class Scenes
         Box(Obj("Pit", 41.5f, -6, tag: "Dead"), 3, 2, true);
         foreach (var x in new[] { 20f, 60, 95 }) Box(Obj("Sweets", x, -1.5f, tag: "Enemy", layer: EnemyLayer), 1, 1, true);
         Box(Obj("Oolong tea", 50, -1.25f, tag: "HP"), 1, 1, true);
-        Box(Obj("Wall", 105, 0, tag: "Wall"), 10, 10, true);
+        Box(Child(mc, "Wall", -6.5f, 0), 1, 20, true).gameObject.tag = "Wall";
         Box(Obj("MidBoss", mid - 4, 0, tag: "MidBoss"), 1, 10, true);
         Box(Obj("LasBoss", las - 5, 0, tag: "LasBoss"), 1, 10, true);
 

@@ -112,7 +112,7 @@ public class CameraController : MonoBehaviour {
             framespeedx = 0f;
             backx = 0;
         }
-        // On clear the camera stops; backx is set again below from framespeedx, which is now 0.
+        // On clear the camera and the background stop.
         if (player.clear) {
             framespeedx = 0f;
             backx = 0;
@@ -125,8 +125,8 @@ public class CameraController : MonoBehaviour {
             backx = framespeedx - 1f;
         }
         // Repeated after backx is recalculated, since that step would otherwise make it -1 on game
-        // over.
-        if (player.gameover){
+        // over or clear.
+        if (player.gameover | player.clear){
             backx = 0;
         }
 

@@ -81,12 +81,12 @@ public class StageTests
         Assert.Equal(2, pc.hp);
 
         var body = pc.GetComponent<Rigidbody2D>();
-        Until(() => ako.position.x > 101);
-        Feed("left", "");
-        Assert.Equal(4, body.velocity.x);
-        Until(() => ako.position.x > 111);
+        var cam = Obj("Main Camera").transform;
         Feed("left", "");
         Assert.Equal(0, body.velocity.x);
+        Feed("150 left");
+        Assert.Equal(4, body.velocity.x);
+        Assert.Equal(cam.position.x - 5.5f, ako.position.x, 1);
     }
 
     [Fact]
@@ -139,7 +139,7 @@ public class StageTests
     }
 
     [Fact]
-    public void CameraStopsBeforeEachArenaAndTilesLeapfrog()
+    public void CameraStopsBeforeEachArenaTilesLeapfrogAndStandOnClear()
     {
         Start("Stage1-1", 0, 1);
         var cam = Obj("Main Camera").transform;
@@ -155,6 +155,14 @@ public class StageTests
         Assert.Equal(back2.position.x + 20, back.position.x, 1);
         Until(() => Obj("Main Camera").GetComponent<Rigidbody2D>().velocity.x == 0);
         Assert.InRange(cam.position.x, 275.5f, 275.6f);
+
+        var pc = Start("Stage1-1", 0, 0, 4);
+        back = Obj("background 1").transform;
+        pc.transform.position = new Vector2(Obj("Goal").transform.position.x - 1, -1.25f);
+        Feed("");
+        float x = back.position.x;
+        Feed("100");
+        Assert.Equal(x, back.position.x);
     }
 
     [Fact]
