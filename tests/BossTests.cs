@@ -11,11 +11,7 @@ public class BossTests
     /// </summary>
     static PlayerController Fight(string scene, string boss, bool mid, bool wallGoes = true)
     {
-        StartController.levle = 0;
-        StartController.boss = mid ? 1 : 3;
-        StartController.hp = 1;
-        Load(scene);
-        var pc = Get<PlayerController>();
+        var pc = Start(scene, 0, mid ? 1 : 3);
         var wall = Obj(mid ? "mid arena wall" : "last arena wall");
         var bossObj = Obj(boss);
         Until(() => pc.boss == (mid ? 1 : 3));
@@ -100,10 +96,7 @@ public class BossTests
     [Fact]
     public void CakesTakingTheLayerCakesLastHitEndTheFight()
     {
-        StartController.levle = 0;
-        StartController.boss = 3;
-        Load("Stage1-3");
-        var pc = Get<PlayerController>();
+        var pc = Start("Stage1-3", 0, 3);
         var lb = Get<LasBossController3>();
         Until(() => pc.boss == 3);
         Until(() => !lb.gameObject.activeSelf);

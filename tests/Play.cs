@@ -21,6 +21,17 @@ public static class Play
         Engine.Load(scene);
     }
 
+    /// <summary>Starts a stage at the level and checkpoint given, with the hp stored there, and runs its first frame.</summary>
+    public static PlayerController Start(string scene, int level = 0, int boss = 0, int hp = 1)
+    {
+        StartController.levle = level;
+        StartController.boss = boss;
+        StartController.hp = hp;
+        Load(scene);
+        Feed("");
+        return Get<PlayerController>();
+    }
+
     public static void Feed(params string[] lines)
     {
         foreach (var line in lines) Program.Feed(line);

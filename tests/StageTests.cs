@@ -5,16 +5,6 @@ using static Play;
 
 public class StageTests
 {
-    static PlayerController Start(string scene, int level = 0, int boss = 0, int hp = 1)
-    {
-        StartController.levle = level;
-        StartController.boss = boss;
-        StartController.hp = hp;
-        Load(scene);
-        Feed("");
-        return Get<PlayerController>();
-    }
-
     static int Count(string printed, string line) => printed.Split('\n').Count(l => l == line);
 
     [Fact]
