@@ -109,7 +109,7 @@ public static partial class Scenes
         c.YakoB = Obj("Yako (surprised)", active: false);
         c.YakoI = Obj("Yako (cross)", active: false);
         c.black = Obj("black", active: false);
-        c.evtime = new[] { 1f, 1.5f, -1, -1, 2, 1, -1, -1, -1, 0.5f, 0.5f, -1, 1, -1, -1, -1, -1 };
+        c.evtime = new[] { 1f, 1.5f, -1, -1, 2, 1, -1, -1, -1, 0.5f, 0.5f, -1, 1, -1, -1, -1 };
     }
 
     static void Ending()
@@ -124,7 +124,7 @@ public static partial class Scenes
         e.YakoI = Obj("Yako (cross)", active: false);
         e.YakoK = Obj("Yako (strike)", active: false);
         e.Black = Obj("Black", active: false);
-        e.evtime = new[] { -1, -1, -1, 1.5f, 1, 1, -1, -1, -1, -1, -1, -1, -1, 1, -1, -1, 0.5f, -1, -1 };
+        e.evtime = new[] { -1, -1, -1, 1.5f, 1, 1, -1, -1, -1, -1, -1, -1, -1, 1, -1, -1, 0.5f, -1 };
     }
 
     static void Tutorial()

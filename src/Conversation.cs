@@ -64,6 +64,7 @@ public class Conversation : MonoBehaviour {
             // run yet.
             if (con){
                 if (!ev) {
+                    ev = true;
                     AkoYako();
                 }
                 string s = sentList[index];
@@ -77,10 +78,11 @@ public class Conversation : MonoBehaviour {
                 cnt = 1;
                 con = true;
             }
-            // Must be checked before the evtime lookup below, where index 16 would be past the end
-            // of the array.
+            // Must be checked, and Update left, before the evtime lookup below, where index 16 would
+            // be past the end of the array.
             if(index == 16){
                 SceneManager.LoadScene ("Stage0-0");
+                return;
             }
         }
         //キーボードのBで飛ばす

@@ -58,6 +58,7 @@ public class Epilogue : MonoBehaviour {
             // First press finishes the line at once; the next press moves on.
             if (con) {
                 if (!ev) {
+                    ev = true;
                     AkoYako();
                 }
                 string s = sentList[index];
@@ -70,10 +71,11 @@ public class Epilogue : MonoBehaviour {
                 cnt = 1;
                 con = true;
             }
-            // Scene load is requested before evtime[index] is read below, which would be out of
-            // range at 18.
+            // Scene load is requested and Update left before evtime[index] is read below, which would
+            // be out of range at 18.
             if(index == 18) {
                 SceneManager.LoadScene("Start_Scene");
+                return;
             }
         }
 

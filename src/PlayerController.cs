@@ -698,7 +698,7 @@ public class PlayerController : MonoBehaviour
 				sm.ESPlay(2);
 
 			}
-			else
+			else if (!hit)
 			{
 				hit = true;
 				hittime = Time.time;

@@ -44,6 +44,12 @@ public class StageTests
         Until(() => pc.hp == 2);
         Assert.Equal(2, Gauge("kcal"));
         Until(() => pc.GetComponent<SpriteRenderer>().color.g < 1, 3);
+        // A second sweet touched in the flashing second is eaten at no cost.
+        var second = new GameObject("Sweets") { tag = "Enemy" };
+        second.transform.position = new Vector2(ako.position.x + 1.5f, -1.5f);
+        second.AddComponent<BoxCollider2D>().isTrigger = true;
+        Until(() => !Engine.objects.Contains(second), 25);
+        Assert.Equal(2, pc.hp);
 
         Until(() => ako.position.x > 40);
         Feed("Jump");
