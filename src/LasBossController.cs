@@ -70,7 +70,7 @@ public class LasBossController : MonoBehaviour
         hptext.SetActive(true);
 
         // Higher levels shorten the pause between moves; any other level leaves delay at 0.
-        switch (StartController.levle)
+        switch (StartController.level)
         {
             case 0:
                 delay = 0.7f;

@@ -54,7 +54,7 @@ public class MidBossController : MonoBehaviour
 
         hptext.SetActive(true);
 
-        switch (StartController.levle)
+        switch (StartController.level)
         {
             case 0:
                 delay = 0.7f;

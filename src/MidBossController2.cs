@@ -96,7 +96,7 @@ public class MidBossController2 : MonoBehaviour
 
 		// A level outside 0 to 2 leaves delay at 0, which makes the wait about zero and the boss
 		// fire every frame.
-		switch (StartController.levle)
+		switch (StartController.level)
 		{
 			case 0:
 				delay = 5;

@@ -122,7 +122,7 @@ public class MidBossController3 : MonoBehaviour
 		hptext.SetActive(true);
 
 		// A level outside 0 to 2 keeps the field defaults, dx 6 and delay 0.
-		switch (StartController.levle)
+		switch (StartController.level)
 		{
 
 			case 0:

@@ -213,7 +213,7 @@ public class PlayerController : MonoBehaviour
 		}
 
 		// Difficulty sets the same value for auto-scroll, input speed and the restore value dfs.
-		switch (StartController.levle)
+		switch (StartController.level)
 		{
 			case 0:
 				framespeed = 4;
@@ -251,7 +251,7 @@ public class PlayerController : MonoBehaviour
 		{
 			framespeed = dfs;
 
-			switch (StartController.levle)
+			switch (StartController.level)
 			{
 				case 0:
 					framespeed = 4;

@@ -5,7 +5,7 @@ public class StartController : MonoBehaviour
     /// <summary>
     /// Static so the chosen level survives scene loads.
     /// </summary>
-    public static int levle;
+    public static int level;
     public static int stage;
     public static int boss;
     public GameObject[] icon0;
@@ -44,7 +44,7 @@ public class StartController : MonoBehaviour
         for (i = 0; i < len; i++)
         {
 
-            if (i == levle)
+            if (i == level)
             {
                 if (active == 0)
                 {
@@ -155,11 +155,11 @@ public class StartController : MonoBehaviour
             // The level can change only while row 0 is selected, and it is kept within 0 to 2.
             if (Input.GetKeyDown("left") && active == 0)
             {
-                levle--;
+                level--;
 
-                if (levle < 0)
+                if (level < 0)
                 {
-                    levle = 0;
+                    level = 0;
                 }
                 else {
                     audio.PlayOneShot(es1);
@@ -167,11 +167,11 @@ public class StartController : MonoBehaviour
             }
             if (Input.GetKeyDown("right") && active == 0)
             {
-                levle++;
+                level++;
 
-                if (levle > 2)
+                if (level > 2)
                 {
-                    levle = 2;
+                    level = 2;
                 }
                 else
                 {

@@ -24,7 +24,7 @@ public static class Play
     /// <summary>Starts a stage at the level and checkpoint given, with the hp stored there, and runs its first frame.</summary>
     public static PlayerController Start(string scene, int level = 0, int boss = 0, int hp = 1)
     {
-        StartController.levle = level;
+        StartController.level = level;
         StartController.boss = boss;
         StartController.hp = hp;
         Load(scene);

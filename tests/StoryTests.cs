@@ -7,22 +7,22 @@ public class StoryTests
     [Fact]
     public void TitleMenuChoosesLevelAndRow()
     {
-        StartController.levle = 0;
+        StartController.level = 0;
         Load("Start_Scene");
         Feed("");
         Assert.True(Shown("Easy") && !Shown("Normal") && Shown("level help") && !Shown("start help"));
         Printed();
         Feed("left");
-        Assert.Equal(0, StartController.levle);
+        Assert.Equal(0, StartController.level);
         Assert.DoesNotContain("sound", Printed());
         Feed("right", "right", "right");
-        Assert.Equal(2, StartController.levle);
+        Assert.Equal(2, StartController.level);
         Assert.Equal(2, Printed().Split("sound cursor").Length - 1);
         Assert.True(Shown("Hard") && !Shown("Easy"));
         Feed("down");
         Assert.True(Shown("Hard (dim)") && !Shown("Hard") && Shown("Start (selected)") && Shown("start help") && !Shown("level help"));
         Feed("left");
-        Assert.Equal(2, StartController.levle);
+        Assert.Equal(2, StartController.level);
         Feed("space", "");
         Assert.Equal("Conversation", Scene());
         Assert.Equal(0, StartController.stage);
