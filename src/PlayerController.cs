@@ -146,10 +146,10 @@ public class PlayerController : MonoBehaviour
 	float alpha;
 
 	/// <summary>int型 animode 今のアニメーションモード</summary>
-	int animode = 1;
+	int animode = ANIM_WALK;
 
 	/// <summary>int型 preanimode 再生中のアニメーションモード</summary>
-	int preanimode = 1;
+	int preanimode = ANIM_WALK;
 
 	/// <summary>string型 aniClip 再生中のアニメーションクリップ名</summary>
 	string aniClip = "";
@@ -457,12 +457,12 @@ public class PlayerController : MonoBehaviour
 			if (myRigid.velocity.x < 0.7f && myRigid.velocity.x > -0.7f)
 			{
 				//animode を 2に入れる (止まる)
-				animode = 2;
+				animode = ANIM_STOP;
 			}
 			else
 			{
 				//animodeを１に入れる (歩行中)
-				animode = 1;
+				animode = ANIM_WALK;
 			}
 
 			// airがtrueなら
@@ -471,14 +471,14 @@ public class PlayerController : MonoBehaviour
 				air = false;
 				jump = false;
 				//animodeは５が入る (着地)
-				animode = 5;
+				animode = ANIM_LAND;
 			}
 		}
 		//もし Ｙベクトルが0以上なら=ジャンプ状態になったら
 		else if (myRigid.velocity.y > 0)
 		{
 			//animode に３が入る (ジャンプアップ)
-			animode = 3;
+			animode = ANIM_JUMP_UP;
 			//jumpがtrueの状態で
 			if (jump)
 			{
@@ -490,7 +490,7 @@ public class PlayerController : MonoBehaviour
 		else
 		{
 			//animodeに４が入る (ジャンプダウン)
-			animode = 4;
+			animode = ANIM_JUMP_DOWN;
 			// airにtrueが入る ジャンプのモーション
 			air = true;
 		}
@@ -499,7 +499,7 @@ public class PlayerController : MonoBehaviour
 		if (gameover)
 		{
 			// animodeに6が入る 敗北状態
-			animode = 6;
+			animode = ANIM_OVER;
 		}
 		//myAni (今回は プレイヤー) スクリプトのデータを取得する 
 		Animator myAni = GetComponent<Animator>();
@@ -515,7 +515,7 @@ public class PlayerController : MonoBehaviour
 			//jumpset で true
 			jumpset = true;
 			//animode に 3が入る ジャンプアップ
-			animode = 3;
+			animode = ANIM_JUMP_UP;
 
 
 			//sm変数を使って ジャンプの効果音を鳴らす ESPlayは引数0
@@ -564,28 +564,28 @@ public class PlayerController : MonoBehaviour
 
 		if (aniClip == "walk")
 		{
-			preanimode = 1;
+			preanimode = ANIM_WALK;
 		}
 
 		if (aniClip == "stop")
 		{
-			preanimode = 2;
+			preanimode = ANIM_STOP;
 		}
 		if (aniClip == "jumpUp")
 		{
-			preanimode = 3;
+			preanimode = ANIM_JUMP_UP;
 		}
 		if (aniClip == "jumpDown")
 		{
-			preanimode = 4;
+			preanimode = ANIM_JUMP_DOWN;
 		}
 		if (aniClip == "land")
 		{
-			preanimode = 5;
+			preanimode = ANIM_LAND;
 		}
 		if (aniClip == "over")
 		{
-			preanimode = 6;
+			preanimode = ANIM_OVER;
 		}
 		if (preanimode != animode)
 		{
@@ -734,35 +734,35 @@ public class PlayerController : MonoBehaviour
 
 		switch (animode)
 		{
-			case 1:
+			case ANIM_WALK:
 				myAni.SetBool("stop", false);
 				myAni.SetBool("jumpUp", false);
 				myAni.SetBool("land", true);
 				myAni.SetBool("walk", true);
 				break;
-			case 2:
+			case ANIM_STOP:
 				myAni.SetBool("walk", false);
 				myAni.SetBool("jumpUp", false);
 				myAni.SetBool("land", true);
 				myAni.SetBool("stop", true);
 
 				break;
-			case 3:
+			case ANIM_JUMP_UP:
 				myAni.SetBool("land", false);
 				myAni.SetBool("jumpDown", false);
 				myAni.SetBool("jumpUp", true);
 				break;
-			case 4:
+			case ANIM_JUMP_DOWN:
 				myAni.SetBool("land", false);
 				myAni.SetBool("jumpUp", true);
 				myAni.SetBool("jumpDown", true);
 				break;
-			case 5:
+			case ANIM_LAND:
 				myAni.SetBool("jumpUp", false);
 				myAni.SetBool("jumpDown", false);
 				myAni.SetBool("land", true);
 				break;
-			case 6:
+			case ANIM_OVER:
 				myAni.SetTrigger("over");
 				break;
 		}
