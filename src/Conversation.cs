@@ -19,8 +19,7 @@ public class Conversation : MonoBehaviour {
     const string next = "➤";
 
 	/// <summary>
-	/// There are 16 lines; index 16 loads the next scene, so the count and that check must match.
-	/// Each line's first row is the speaker's name.
+	/// Each line's first row is the speaker's name; the index after the last line loads the next scene.
 	/// </summary>
 	List<string> sentList = new List<string>(){
         "アコ\n" + "ふう、いいお湯だった……\n" + "やこー、お風呂空いたよ！" + next,
@@ -78,9 +77,9 @@ public class Conversation : MonoBehaviour {
                 cnt = 1;
                 con = true;
             }
-            // Must be checked, and Update left, before the evtime lookup below, where index 16 would
+            // Must be checked, and Update left, before the evtime lookup below, where this index would
             // be past the end of the array.
-            if(index == 16){
+            if(index == sentList.Count){
                 SceneManager.LoadScene ("Stage0-0");
                 return;
             }

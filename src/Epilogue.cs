@@ -15,7 +15,7 @@ public class Epilogue : MonoBehaviour {
     const string next = "➤";
 
 	/// <summary>
-	/// 18 lines; index 18 returns to the title, so keep the count and that check in sync.
+	/// The index after the last line returns to the title.
 	/// </summary>
 	List<string> sentList = new List<string>(){
         "アコ\nやった！\nやこ、やりきったよ！" + next,
@@ -72,8 +72,8 @@ public class Epilogue : MonoBehaviour {
                 con = true;
             }
             // Scene load is requested and Update left before evtime[index] is read below, which would
-            // be out of range at 18.
-            if(index == 18) {
+            // be out of range here.
+            if(index == sentList.Count) {
                 SceneManager.LoadScene("Start_Scene");
                 return;
             }
