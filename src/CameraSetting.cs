@@ -8,7 +8,7 @@ public class CameraSetting:MonoBehaviour{
         Camera camera = GetComponent<Camera>();
         var targetRatio = width / height;
 
-        var screenRatio = (float)Screen.width / (float)Screen.height;
+        var screenRatio = (float)Screen.width / Screen.height;
 	    // Below 1 means the screen is narrower than 4:3; a 16:9 screen gives 1.78/1.33 = 1.33.
 	    var scaleHeight = screenRatio / targetRatio;
 

@@ -22,7 +22,7 @@ public class FpsChecker : MonoBehaviour {
         cnt++;
 
         if (time > 0.5f){
-            float fps = (float)cnt / time;
+            float fps = cnt / time;
             time = 0.0f;
             cnt = 0;
             // Rounded to one decimal place.

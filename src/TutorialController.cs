@@ -156,9 +156,7 @@ public class TutorialController : MonoBehaviour
 
         if(!EN.activeSelf && index > 3 && index < 10)
         {
-            float ran = 0;
-            ran = Random.value;
-            pos = new Vector2(mc.position.x+8.0f + ran * 10, -0.69f);
+            pos = new Vector2(mc.position.x+8.0f + Random.value * 10, -0.69f);
             en.position = pos;
             EN.SetActive(true);
         }
