@@ -692,8 +692,8 @@ public class PlayerController : MonoBehaviour
 		if (collider.CompareTag("Enemy"))
 		{
 			//足元に敵がいるか判定する いれば踏みつけ いなければダメージ
-			bool cnt = Physics2D.Linecast(myTrans.position - myTrans.up * 1 - myTrans.right * 0.5f, myTrans.position - myTrans.up * 1 + myTrans.right * 0.5f, Enemy);
-			if (cnt)
+			bool isEnemy = Physics2D.Linecast(myTrans.position - myTrans.up * 1 - myTrans.right * 0.5f, myTrans.position - myTrans.up * 1 + myTrans.right * 0.5f, Enemy);
+			if (isEnemy)
 			{
 				sm.ESPlay(2);
 
