@@ -56,6 +56,9 @@ public static class Play
         return text;
     }
 
+    /// <summary>How many printed lines are exactly this one.</summary>
+    public static int Count(string printed, string line) => printed.Split('\n').Count(l => l == line);
+
     public static GameObject Obj(string name) => Engine.objects.First(o => o.name == name);
     public static bool Shown(string name) => Engine.objects.Any(o => o.name == name && o.activeSelf);
     public static T Get<T>() => Engine.objects.Select(o => o.GetComponent<T>()).First(c => c != null);

@@ -5,8 +5,6 @@ using static Play;
 
 public class StageTests
 {
-    static int Count(string printed, string line) => printed.Split('\n').Count(l => l == line);
-
     [Fact]
     public void RunningScrollsAtLevelSpeedJumpsOnceAndThrows()
     {

@@ -17,7 +17,7 @@ public class StoryTests
         Assert.DoesNotContain("sound", Printed());
         Feed("right", "right", "right");
         Assert.Equal(2, StartController.level);
-        Assert.Equal(2, Printed().Split("sound cursor").Length - 1);
+        Assert.Equal(2, Count(Printed(), "sound cursor"));
         Assert.True(Shown("Hard") && !Shown("Easy"));
         Feed("down");
         Assert.True(Shown("Hard (dim)") && !Shown("Hard") && Shown("Start (selected)") && Shown("start help") && !Shown("level help"));

@@ -36,7 +36,7 @@ public class TutorialTests
         Printed();
         Feed("Jump", "10", "Jump");
         Assert.True(ako.position.y > 0);
-        Assert.Equal(1, Printed().Split("sound jump").Length - 1);
+        Assert.Equal(1, Count(Printed(), "sound jump"));
         Until(() => ako.position.y < -0.2f && en.activeSelf && en.transform.position.x - ako.position.x is > 0 and < 4);
         float x = en.transform.position.x;
         Feed("Fire1");
